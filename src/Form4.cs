@@ -44,7 +44,9 @@ namespace _SOLREZO
                     b.SetPixel(x, y, Color.FromArgb(c.A, table[c.R], table[c.G], table[c.B]));
                 }
             }
+            var old = pictureBox1.Image;
             pictureBox1.Image = b;
+            old?.Dispose();
         }
 
         /// <summary>

@@ -74,8 +74,10 @@ namespace _SOLREZO
             {
                 g.DrawLine(Pens.White, 6, 256 - py * 16, 10, 256 - py * 16);
             }
-            // The picture box keeps the bitmap, so only the Graphics is disposed here.
+            // The picture box keeps the new bitmap; the one it showed before is disposed.
+            var old = pictureBox1.Image;
             pictureBox1.Image = b;
+            old?.Dispose();
 
             g.Dispose();
         }
