@@ -29,9 +29,9 @@ namespace _SOLREZO
         {
             InitializeComponent();
             formMain = f1;
-            // These toggle the designer defaults, which turns off the maximize and minimize boxes.
-            MaximizeBox = !MaximizeBox;
-            MinimizeBox = !MinimizeBox;
+            // Turns off the maximize and minimize boxes.
+            MaximizeBox = false;
+            MinimizeBox = false;
 
             gamma = g;
             label2.Text = gamma.ToString("0.0");
