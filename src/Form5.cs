@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LicenceForm;
-using System.Net.NetworkInformation;
 using System.Drawing;
 
 namespace _SOLREZO
