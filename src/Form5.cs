@@ -190,7 +190,7 @@ namespace _SOLREZO
             // label2
             // 
             this.label2.AutoSize = true;
-            this.label2.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(128)));
+            this.label2.Font = new Font("MS UI Gothic", 11.25F, FontStyle.Bold, GraphicsUnit.Point, 128);
             this.label2.Location = new Point(102, 289);
             this.label2.Name = "label2";
             this.label2.Size = new Size(29, 15);
@@ -243,7 +243,7 @@ namespace _SOLREZO
             // 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.BackColor = Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(64)))), ((int)(((byte)(64)))));
+            this.BackColor = Color.FromArgb(64, 64, 64);
             this.ClientSize = new Size(292, 321);
             this.Controls.Add(this.button3);
             this.Controls.Add(this.label2);
