@@ -59,7 +59,7 @@ namespace _SOLREZO
                 // any gamma above zero. For example, i=128 and gamma=2 give 64, so py=192. py is
                 // subtracted from 256 because bitmap y grows downward.
                 py = 256 - (int)(Math.Pow(i, gamma) / Math.Pow(256.0, gamma - 1.0));  // 補正後y座標
-                b.SetPixel(px, py, Color.FromArgb(255, 255, 255));
+                b.SetPixel(px, py, Color.White);
             }
 
             // x軸の目盛り
